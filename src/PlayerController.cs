@@ -51,12 +51,12 @@ public class PlayerController : MonoBehaviour {
         if (point.x > 0) {
             output.x = (point.x + 50) / 100;
         } else {
-            output.x = (point.x - 50) / 100;
+            output.x = (point.x - 49) / 100;
         }
         if (point.y > 0) {
             output.y = (point.y + 50) / 100;
         } else {
-            output.y = (point.y - 50) / 100;
+            output.y = (point.y - 49) / 100;
         }
         return output;
     }
