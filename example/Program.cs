@@ -37,8 +37,8 @@ public static class Example {
             Vector3[] at = blocks.Select(b => b.transform.position).ToArray();
             string range = at.Length == 0 ? "" : $" x {at.Min(b => b.x)}..{at.Max(b => b.x)} y {at.Min(b => b.y)}..{at.Max(b => b.y)}";
             string hit = string.Concat(blocks.Select(b => b.GetComponent<BlockBreaknessScript>())
-                .Where(b => b.GetDub() < player.blockLives[0])
-                .Select(b => $" | block ({b.transform.position.x}, {b.transform.position.y}) points {b.GetDub()} colour {b.GetComponent<SpriteRenderer>().color.g:0.00}"));
+                .Where(b => b.GetLives() < player.blockLives[0])
+                .Select(b => $" | block ({b.transform.position.x}, {b.transform.position.y}) points {b.GetLives()} colour {b.GetComponent<SpriteRenderer>().color.g:0.00}"));
             Console.WriteLine($"{arg}: player ({pos.x:0.00}, {pos.y:0.00}) facing {player.GetRotation()} flipX {player.GetComponent<SpriteRenderer>().flipX}"
                 + $" | camera ({cam.x:0.00}, {cam.y:0.00}, {cam.z}) | {blocks.Length} blocks{range}{hit}");
         }

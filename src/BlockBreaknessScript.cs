@@ -14,15 +14,15 @@ public class BlockBreaknessScript : MonoBehaviour {
     /// Hit points; damage subtracts freely, so values can go negative before the destroy check
     /// runs.
     /// </summary>
-    public void SetDub(int dub) {
-        this._dub = dub;
+    public void SetLives(int lives) {
+        this._lives = lives;
     }
 
-    public int GetDub() {
-        return this._dub;
+    public int GetLives() {
+        return this._lives;
     }
 
-    private int _dub = 1;
+    private int _lives = 1;
 
 	// Use this for initialization
 	void Start () {
@@ -48,7 +48,7 @@ public class BlockBreaknessScript : MonoBehaviour {
                 if(playerPos == thisPos) { 
                     // Red fades back to white over 20 frames, 0.05 per frame, capped at 1.
                     redtick = 0;
-                    this.SetDub(this.GetDub() - this.playerController.damage);
+                    this.SetLives(this.GetLives() - this.playerController.damage);
                 }
             }
         }
@@ -57,7 +57,7 @@ public class BlockBreaknessScript : MonoBehaviour {
             this.redtick = 1.0f;
         }
         this.GetComponent<SpriteRenderer>().color = new Color(1.0f, redtick, redtick, 1.0f);
-        if(this._dub < 1) {
+        if(this._lives < 1) {
             Destroy(this.gameObject);
         }
     }

@@ -34,7 +34,7 @@ public class PlayerController : MonoBehaviour {
                         GameObject g = Instantiate(blockList[0]);
                         g.transform.position = new Vector3(i, j, 0);
                         g.AddComponent<BlockBreaknessScript>();
-                        g.GetComponent<BlockBreaknessScript>().SetDub(this.blockLives[0]);
+                        g.GetComponent<BlockBreaknessScript>().SetLives(this.blockLives[0]);
                         g.SetActive(true);
                     }
                 }

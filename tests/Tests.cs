@@ -26,7 +26,7 @@ public class JobTests {
         Assert.All(Blocks(), b => {
             Assert.Equal((int)b.transform.position.x, b.transform.position.x);
             Assert.Equal((int)b.transform.position.y, b.transform.position.y);
-            Assert.Equal(3, b.GetComponent<BlockBreaknessScript>().GetDub());
+            Assert.Equal(3, b.GetComponent<BlockBreaknessScript>().GetLives());
         });
     }
 
@@ -75,18 +75,18 @@ public class JobTests {
         Color Colour() => target.GetComponent<SpriteRenderer>().color;
         player.transform.position = target.transform.position;
         Engine.Frame(KeyCode.Space);
-        Assert.Equal(2, block.GetDub());
+        Assert.Equal(2, block.GetLives());
         Assert.Equal(0.05f, Colour().g, 4);
         Assert.Equal(0.05f, Colour().b, 4);
-        Assert.Single(Blocks(), b => b.GetComponent<BlockBreaknessScript>().GetDub() < 3);
+        Assert.Single(Blocks(), b => b.GetComponent<BlockBreaknessScript>().GetLives() < 3);
         Engine.Frame(KeyCode.Space);
-        Assert.Equal(2, block.GetDub());
+        Assert.Equal(2, block.GetLives());
         Assert.Equal(0.1f, Colour().g, 4);
         for (int i = 0; i < 20; i++) Engine.Frame();
         Assert.Equal(1, Colour().g);
         player.transform.position.x -= 1;
         Engine.Frame(KeyCode.D, KeyCode.Space);
-        Assert.Equal(1, block.GetDub());
+        Assert.Equal(1, block.GetLives());
         Engine.Frame();
         Engine.Frame(KeyCode.Space);
         Assert.DoesNotContain(target, Blocks());
