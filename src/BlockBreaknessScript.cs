@@ -35,8 +35,8 @@ public class BlockBreaknessScript : MonoBehaviour {
         if(this.playerController != null) {
             if (Input.GetKeyDown(KeyCode.Space)) {
                 Datatypes.Rotation rotation_ = playerController.GetRotation();
-                Vector2 playerPos = Datatypes.Modifiler.Move(Datatypes.Modifiler.Procide3Dto2D(this.player.transform.position), rotation_);
-                Vector2 thisPos = Datatypes.Modifiler.Procide3Dto2D(this.transform.position);
+                Vector2 playerPos = Datatypes.Modifiler.Move(Datatypes.Modifiler.Project3Dto2D(this.player.transform.position), rotation_);
+                Vector2 thisPos = Datatypes.Modifiler.Project3Dto2D(this.transform.position);
                 // Adding 0.5 before flooring rounds the faced position to the nearest integer
                 // cell, e.g. 3.6 becomes 4, matching blocks placed on whole coordinates.
                 playerPos.y += 0.5f;

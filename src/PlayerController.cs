@@ -103,7 +103,7 @@ public class PlayerController : MonoBehaviour {
         // Damps velocity each frame so the player slows when no key is held.
         this.rigidbody.velocity = new Vector2(this.rigidbody.velocity.x / 1.5f, this.rigidbody.velocity.y / 1.5f);
 
-        Vector2 pos = Datatypes.Modifiler.Move(Datatypes.Modifiler.Procide3Dto2D(this.transform.position), this.rotation);
+        Vector2 pos = Datatypes.Modifiler.Move(Datatypes.Modifiler.Project3Dto2D(this.transform.position), this.rotation);
         pos.x = Datatypes.Modifiler.Floor(pos.x);
         pos.y = Datatypes.Modifiler.Floor(pos.y);
         // Checks the faced cell and its eight neighbours so chunks exist before the player reaches

@@ -133,11 +133,11 @@ public class DatatypesTests {
     }
 
     [Fact]
-    public void Procide3Dto2DDropsZAndGivesZeroOffThePlane() {
+    public void Project3Dto2DDropsZAndGivesZeroOffThePlane() {
         Vector3 point = new Vector3(1, 2, 3);
-        Assert.Equal(new Vector2(1, 2), Modifiler.Procide3Dto2D(point));
-        Assert.Equal(new Vector2(1, 2), Modifiler.Procide3Dto2D(point, 3));
-        Assert.Equal(Vector2.zero, Modifiler.Procide3Dto2D(point, 0));
+        Assert.Equal(new Vector2(1, 2), Modifiler.Project3Dto2D(point));
+        Assert.Equal(new Vector2(1, 2), Modifiler.Project3Dto2D(point, 3));
+        Assert.Equal(Vector2.zero, Modifiler.Project3Dto2D(point, 0));
     }
 
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Datatypes {
     public struct Modifiler {
 
-        public static Vector2 Procide3Dto2D(Vector3 vector) {
+        public static Vector2 Project3Dto2D(Vector3 vector) {
             Vector2 vector2 = new Vector2(vector.x, vector.y);
             return vector2;
         }
@@ -12,7 +12,7 @@ namespace Datatypes {
         /// Returns zero when the point lies off the given z plane, so a true origin result and a
         /// rejected point look the same.
         /// </summary>
-        public static Vector2 Procide3Dto2D(Vector3 vector, float z) {
+        public static Vector2 Project3Dto2D(Vector3 vector, float z) {
             Vector2 vector2 = new Vector2(vector.x, vector.y);
             if(vector.z != z) {
                 vector2 = Vector2.zero;
