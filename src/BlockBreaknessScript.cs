@@ -26,7 +26,7 @@ public class BlockBreaknessScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        this.player = GameObject.FindGameObjectWithTag("Player").gameObject;
+        this.player = GameObject.FindGameObjectWithTag("Player");
         this.playerController = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>();
 	}
 	
@@ -34,8 +34,7 @@ public class BlockBreaknessScript : MonoBehaviour {
 	void Update () {
         if(this.playerController != null) {
             if (Input.GetKeyDown(KeyCode.Space)) {
-                Datatypes.Rotation rotation_ = playerController.GetRotation();
-                Vector2 playerPos = Datatypes.Modifiler.Move(Datatypes.Modifiler.Project3Dto2D(this.player.transform.position), rotation_);
+                Vector2 playerPos = Datatypes.Modifiler.Move(Datatypes.Modifiler.Project3Dto2D(this.player.transform.position), playerController.GetRotation());
                 Vector2 thisPos = Datatypes.Modifiler.Project3Dto2D(this.transform.position);
                 // Adding 0.5 before flooring rounds the faced position to the nearest integer
                 // cell, e.g. 3.6 becomes 4, matching blocks placed on whole coordinates.

@@ -18,8 +18,7 @@ namespace Datatypes {
                 // An index out of range yields a fresh empty Item rather than null, so callers
                 // always get an object, but changes to it are not stored.
                 default: {
-                    Item item = new Item();
-                    return item;
+                    return new Item();
                 }
             }
         }

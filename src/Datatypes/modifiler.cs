@@ -4,8 +4,7 @@ namespace Datatypes {
     public struct Modifiler {
 
         public static Vector2 Project3Dto2D(Vector3 vector) {
-            Vector2 vector2 = new Vector2(vector.x, vector.y);
-            return vector2;
+            return new Vector2(vector.x, vector.y);
         }
 
         /// <summary>

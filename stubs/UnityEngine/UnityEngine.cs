@@ -69,7 +69,6 @@ namespace UnityEngine {
             Engine.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
         public Transform transform => GetComponent<Transform>();
         public void SetActive(bool value) => active = value;
 
